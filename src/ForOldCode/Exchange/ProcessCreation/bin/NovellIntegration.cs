@@ -442,7 +442,7 @@ namespace PrinoVex.NovellToExchangeAPI
                     {
                         if (GWAccountMainObj != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(GWAccountMainObj);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(GWAccountMainObj)) System.Runtime.InteropServices.Marshal.ReleaseComObject(GWAccountMainObj);
                             GWAccountMainObj = null;
                         }
                     }
@@ -752,7 +752,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                         }
                                         if (Mails != null)
                                         {
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(Mails);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(Mails)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Mails);
                                             Mails = null;
                                         }
 
@@ -902,7 +902,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                        }
                                             if (objTask != null)
                                             {
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(objTask);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(objTask)) System.Runtime.InteropServices.Marshal.ReleaseComObject(objTask);
                                                 objTask = null;
                                             }
                                         }
@@ -996,7 +996,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                         }
                                         if (Appointment != null)
                                         {
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(Appointment);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(Appointment)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Appointment);
                                             Appointment = null;
                                         }
                                     }
@@ -1085,7 +1085,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                         }
                                         if (NoteIndicator != null)
                                         {
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(NoteIndicator);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(NoteIndicator)) System.Runtime.InteropServices.Marshal.ReleaseComObject(NoteIndicator);
                                             NoteIndicator = null;
                                         }
                                     }
@@ -1103,7 +1103,7 @@ namespace PrinoVex.NovellToExchangeAPI
                              }
                             if(Message!=null)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(Message);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(Message)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Message);
                                 Message = null;
                             }
 
@@ -1333,7 +1333,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     }
                                     if (Mails != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(Mails);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(Mails)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Mails);
                                         if (Mails != null)
                                         {
                                             Mails = null;
@@ -1366,7 +1366,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     }
                                     if (Appointment != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(Appointment);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(Appointment)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Appointment);
                                         if (Appointment != null)
                                         {
                                             Appointment = null;
@@ -1399,7 +1399,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     }
                                     if (Task != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(Task);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(Task)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Task);
                                         if (Task != null)
                                         {
                                             Task = null;
@@ -1433,7 +1433,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     }
                                     if (Note != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(Note);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(Note)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Note);
                                         if (Note != null)
                                         {
                                             Note = null;
@@ -1457,7 +1457,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         }
                         if (Message != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(Message);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(Message)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Message);
                             Message = null;
                         }
                     }
@@ -1500,7 +1500,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     }
                                     if (Task != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(Task);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(Task)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Task);
                                         if (Task != null)
                                         {
                                             Task = null;
@@ -1538,7 +1538,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     }
                                     if (Appointment != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(Appointment);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(Appointment)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Appointment);
                                         if (Appointment != null)
                                         {
                                             Appointment = null;
@@ -1575,7 +1575,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     }
                                     if (Note != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(Note);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(Note)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Note);
                                         if (Note != null)
                                         {
                                             Note = null;
@@ -1622,7 +1622,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                         }
                                         if (Mails != null)
                                         {
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(Mails);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(Mails)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Mails);
                                             if (Mails != null)
                                             {
                                                 Mails = null;
@@ -1638,7 +1638,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         }
                         if (Message != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(Message);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(Message)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Message);
                             Message = null;
                         }
                     }

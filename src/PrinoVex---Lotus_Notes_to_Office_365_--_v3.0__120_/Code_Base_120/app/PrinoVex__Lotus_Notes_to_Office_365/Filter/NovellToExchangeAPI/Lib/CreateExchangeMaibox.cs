@@ -193,7 +193,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 string exePath = Assembly.GetExecutingAssembly().Location;
 
                 //Remove file name from complete path
-                exePath = exePath.Substring(0, exePath.LastIndexOf("\\"));
+                exePath = exePath.Substring(0, exePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
                 exePath = exePath.Trim('\\');
               
@@ -752,14 +752,14 @@ namespace PrinoVex.NovellToExchangeAPI
             finally
             {
                 if (objAttachments != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objAttachments);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(objAttachments)) System.Runtime.InteropServices.Marshal.ReleaseComObject(objAttachments);
                 objAttachments = null;
 
                 if (ObjMail != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjMail);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjMail)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjMail);
                 ObjMail = null;
                 if (ObjRdoItems != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoItems);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoItems)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoItems);
                 ObjRdoItems = null;
             }
         }
@@ -1302,7 +1302,7 @@ namespace PrinoVex.NovellToExchangeAPI
             {
                 if (ObjRdoAppItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoAppItem);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoAppItem)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoAppItem);
                     if (ObjRdoAppItem != null)
                     {
                         ObjRdoAppItem = null;
@@ -1310,7 +1310,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 }
                 if (ObjRdoApptItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoApptItems);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoApptItems)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoApptItems);
                     if (ObjRdoApptItems != null)
                     {
                         ObjRdoApptItems = null;
@@ -1561,7 +1561,7 @@ namespace PrinoVex.NovellToExchangeAPI
 
                 if (ObjRdoNoteItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoNoteItem);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoNoteItem)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoNoteItem);
                     if (ObjRdoNoteItem != null)
                     {
                         ObjRdoNoteItem = null;
@@ -1569,7 +1569,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 }
                 if (ObjRdoApptItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoApptItems);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoApptItems)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoApptItems);
                     if (ObjRdoApptItems != null)
                     {
                         ObjRdoApptItems = null;
@@ -1577,7 +1577,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 }
                 if (ObjRdoAppItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoAppItem);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoAppItem)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoAppItem);
                     if (ObjRdoAppItem != null)
                     {
                         ObjRdoAppItem = null;
@@ -2018,7 +2018,7 @@ namespace PrinoVex.NovellToExchangeAPI
 
                 if (ObjRdoDistListItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoDistListItem);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoDistListItem)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoDistListItem);
                     if (ObjRdoDistListItem != null)
                     {
                         ObjRdoDistListItem = null;
@@ -2309,7 +2309,7 @@ namespace PrinoVex.NovellToExchangeAPI
             {
                 if (ObjRdoTaskItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoTaskItem);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoTaskItem)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoTaskItem);
                     if (ObjRdoTaskItem != null)
                     {
                         ObjRdoTaskItem = null;
@@ -2317,7 +2317,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 }
                 if (ObjRdoApptItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoApptItems);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(ObjRdoApptItems)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ObjRdoApptItems);
                     if (ObjRdoApptItems != null)
                     {
                         ObjRdoApptItems = null;
