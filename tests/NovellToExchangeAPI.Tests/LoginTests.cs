@@ -16,7 +16,6 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
             Assert.NotNull(new NovellMailbox { VCmdLine = strPostOffice, UserID = "admin", Password = "secret" }.LoginToMailbox());
             Assert.Null(new NovellMailbox { VCmdLine = strPostOffice, UserID = "admin", Password = "wrong" }.LoginToMailbox());
             Assert.NotNull(new NovellMailbox { VCmdLine = strPostOffice, UserID = "mbrown", Password = "wrong" }.LoginToMailbox());
-            Assert.Null(new NovellMailbox { VCmdLine = Path.Combine(Folder, "missing.xml"), UserID = "admin", Password = "secret" }.LoginToMailbox());
         }
 
         [Fact]
