@@ -1,5 +1,4 @@
 using System.Data;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -10,8 +9,7 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
         [Fact]
         public void LoginToMailbox_TakesTheRightPasswordAndRetriesWithoutOne()
         {
-            string strPostOffice = WritePostOffice("");
-            File.WriteAllText(strPostOffice, File.ReadAllText(strPostOffice).Replace("</PostOffice>", "<User ID=\"mbrown\" DisplayName=\"Mary Brown\"/></PostOffice>"));
+            string strPostOffice = WritePostOffice("", "<User ID=\"mbrown\" DisplayName=\"Mary Brown\"/>");
 
             Assert.NotNull(new NovellMailbox { VCmdLine = strPostOffice, UserID = "admin", Password = "secret" }.LoginToMailbox());
             Assert.Null(new NovellMailbox { VCmdLine = strPostOffice, UserID = "admin", Password = "wrong" }.LoginToMailbox());
@@ -22,8 +20,7 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
         public void GetAddressbookEnteries_ListsTheUserEntriesOfTheSystemBook()
         {
             string strPersonalBook = "<AddressBook Name=\"Frequent Contacts\" ObjType=\"egwPersonalAddressBook\" Subtype=\"egwFrequentContact\"><Entry DisplayName=\"Friend\" EMailAddress=\"friend@example.org\"><Field Name=\"User ID\" Value=\"friend\"/></Entry></AddressBook>";
-            string strPostOffice = WritePostOffice(strPersonalBook);
-            File.WriteAllText(strPostOffice, File.ReadAllText(strPostOffice).Replace("<AddressBook Name=\"Novell", "<User ID=\"noid\" DisplayName=\"No Id\" EMailAddress=\"noid@example.com\"/><AddressBook Name=\"Novell"));
+            string strPostOffice = WritePostOffice(strPersonalBook, "<User ID=\"noid\" DisplayName=\"No Id\" EMailAddress=\"noid@example.com\"/>");
             NovellMailbox objMailbox = new NovellMailbox { VCmdLine = strPostOffice, UserID = "jsmith", Password = "pw" };
             objMailbox.LoginToMailbox();
 

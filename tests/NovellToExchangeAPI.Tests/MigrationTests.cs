@@ -137,9 +137,8 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
         [Fact]
         public void CreateJournalItem_WritesTheDocumentVersion()
         {
-            string strPostOffice = WritePostOffice("<Folder Name=\"Documents\" ObjType=\"egwDocumentFolder\" FolderID=\"docs\"/>");
-            File.WriteAllText(strPostOffice, File.ReadAllText(strPostOffice).Replace("</PostOffice>", "<DocumentLibrary><Document Subject=\"Budget plan\" CreatorID=\"jsmith\">"
-                + "<Version VersionNumber=\"2\" CreationDate=\"2026-02-01T09:00:00\" OriginalFileType=\"txt\" CreatorID=\"jsmith\">First draft</Version></Document></DocumentLibrary></PostOffice>"));
+            string strPostOffice = WritePostOffice("<Folder Name=\"Documents\" ObjType=\"egwDocumentFolder\" FolderID=\"docs\"/>", "<DocumentLibrary><Document Subject=\"Budget plan\" CreatorID=\"jsmith\">"
+                + "<Version VersionNumber=\"2\" CreationDate=\"2026-02-01T09:00:00\" OriginalFileType=\"txt\" CreatorID=\"jsmith\">First draft</Version></Document></DocumentLibrary>");
             Account2 objAccount = new NovellMailbox().LoginToMailboxforProcess(strPostOffice, "jsmith", "pw");
             Directory.CreateDirectory(Path.Combine(Folder, "out"));
 

@@ -37,13 +37,14 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
         }
 
         /// <summary>
-        /// Writes a post office of the admin, jsmith (password pw) with the given mailbox, and the system address book
+        /// Writes a post office of the admin, jsmith (password pw) with the given mailbox, the system address book
+        /// and what more the post office holds
         /// </summary>
-        protected string WritePostOffice(string Mailbox)
+        protected string WritePostOffice(string Mailbox, string PostOffice = "")
         {
             string strPath = Path.Combine(Folder, "postoffice.xml");
             File.WriteAllText(strPath, "<PostOffice>" + Admin + "<User ID=\"jsmith\" Password=\"pw\" DisplayName=\"John Smith\" EMailAddress=\"jsmith@example.com\"><Field Name=\"User ID\" Value=\"jsmith\"/>"
-                + Mailbox + "</User>" + SystemBook + "</PostOffice>");
+                + Mailbox + "</User>" + SystemBook + PostOffice + "</PostOffice>");
             return strPath;
         }
 
