@@ -14,8 +14,8 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
 
         private static readonly string Mailbox =
             "<Folder Name=\"Mailbox\" ObjType=\"egwFolderMail\">"
-            + Mail("Quarterly figures", "2026-03-02T09:15:00", "<Recipient TargetType=\"egwCc\" EMailAddress=\"admin@example.com\"/><Attachment fileName=\"figures.txt\">Q1 1200</Attachment>"
-                + "<Attachment fileName=\"Text.htm\"><![CDATA[<html><body><div>Figures</div><div><img src=\"logo.gif\"></div></body></html>]]></Attachment>"
+            + Mail("Quarterly figures", "2026-03-02T09:15:00", "<Recipient TargetType=\"egwCc\" EMailAddress=\"admin@example.com\"/><Attachment fileName=\"notes\">Call Mary</Attachment><Attachment fileName=\"figures.txt\">Q1 1200</Attachment>"
+                + "<Attachment fileName=\"Text.htm\"><![CDATA[<html><body><div>Figures</div><div><img src=\"logo.gif\"></div><div><img src=\"banner.png\"></div></body></html>]]></Attachment>"
                 + "<Attachment fileName=\"logo.gif\" Base64=\"true\">" + Logo + "</Attachment>")
             + Calendar("GW.MESSAGE.APPOINTMENT", "Lunch with Mary", "2026-03-20T12:00:00")
             + "</Folder><Folder Name=\"Sent Items\" ObjType=\"egwSentItemsFolder\">" + Mail("Re: Quarterly figures", "2026-03-03T10:00:00") + "</Folder>"
@@ -23,7 +23,7 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
             + Calendar("GW.MESSAGE.APPOINTMENT", "Budget meeting", "2026-03-10T10:00:00", "Place=\"Room 4\" AlarmSet=\"true\" AlarmReminderMinutes=\"-15\"")
             + Calendar("GW.MESSAGE.TASK", "Write the report", "2026-03-11T00:00:00") + Calendar("GW.MESSAGE.NOTE", "Mary's birthday", "2026-03-12T00:00:00")
             + "</Folder><Folder Name=\"Projects\" ObjType=\"egwFolderSystem\"><Folder Name=\"Apollo\" ObjType=\"egwFolderSystem\">" + Mail("Apollo kick-off", "2026-02-20T16:20:00") + "</Folder></Folder>"
-            + "<Folder Name=\"Contacts\" ObjType=\"egwContactFolder\"/>"
+            + "<Folder Name=\"Contacts\" ObjType=\"egwContactFolder\"/><Folder Name=\"Tasks\" ObjType=\"egwFolderTask\"/><Folder Name=\"Journal\" ObjType=\"egwFolderJournal\"/>"
             + "<AddressBook Name=\"Frequent Contacts\" ObjType=\"egwPersonalAddressBook\" Subtype=\"egwFrequentContact\">"
             + "<Entry DisplayName=\"Mary Brown\" EMailAddress=\"mbrown@example.com\"><Field Name=\"First Name\" Value=\"Mary\"/><Field Name=\"Office Phone Number\" Value=\"555-0100\"/><EMailAddress>mary@home.example.org</EMailAddress></Entry>"
             + "<Entry ObjType=\"egwListAddressType\" DisplayName=\"Finance team\"><Member DisplayName=\"Mary Brown\" EMailAddress=\"mbrown@example.com\"/></Entry></AddressBook>"
@@ -35,14 +35,16 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
             NovellMailbox objMailbox = Migrate(WritePostOffice(Mailbox), Everything());
             XElement objPst = ReadPst();
 
-            Assert.Equal(new[] { "Top of Personal Folders", "Deleted Items", "Mailbox", "Sent Items", "Calendar", "Projects", "Apollo", "Contacts" }, objPst.Descendants("Folder").Select(f => (string)f.Attribute("Name")));
+            Assert.Equal(new[] { "Top of Personal Folders", "Deleted Items", "Mailbox", "Sent Items", "Calendar", "Projects", "Apollo", "Contacts", "Tasks", "Journal" }, objPst.Descendants("Folder").Select(f => (string)f.Attribute("Name")));
+            Assert.Equal(new[] { "0", "1", "3", "4" }, new[] { "Mailbox", "Calendar", "Tasks", "Journal" }.Select(n => (string)PstFolder(objPst, n).Attribute("DefaultItemType")));
             Assert.Equal("Projects", (string)PstFolder(objPst, "Apollo").Parent.Attribute("Name"));
 
             XElement objMail = Item(objPst, "Quarterly figures");
             Assert.Equal("Mailbox", (string)objMail.Parent.Attribute("Name"));
             Assert.Equal(new[] { "mbrown@example.com", "Mary Brown", "jsmith@example.com", "admin@example.com", "2026-03-02T09:15:00", "Body of Quarterly figures" },
                 new[] { "SenderEmailAddress", "SenderName", "To", "CC", "SentOn", "Body" }.Select(p => (string)objMail.Element(p)));
-            Assert.Equal(new[] { "Q1 1200", "GIF89a" }, objMail.Elements("Attachment").Select(a => Encoding.ASCII.GetString(Convert.FromBase64String((string)a.Element("Content"))).Substring(0, a.Attribute("FileName").Value.StartsWith("figures") ? 7 : 6)));
+            Assert.Equal(new[] { "notes:Call M", "figures.txt:Q1 120", "logo.gif:GIF89a" }, objMail.Elements("Attachment").Select(a => a.Attribute("FileName").Value.Split('_')[0] + Path.GetExtension(a.Attribute("FileName").Value) + ":"
+                + Encoding.ASCII.GetString(Convert.FromBase64String((string)a.Element("Content"))).Substring(0, 6)));
 
             Assert.Equal(new[] { "Cancelled review", "Lunch with Mary" }, objPst.Descendants("Item").Where(i => (string)i.Attribute("MessageClass") == "IPM.Appointment" && i.Parent.Attribute("Name").Value != "Calendar").Select(i => (string)i.Element("Subject")));
             Assert.Equal(new[] { "Budget meeting", "Write the report", "Mary's birthday" }, Subjects(PstFolder(objPst, "Calendar")));
@@ -79,6 +81,7 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
             Assert.Equal(Logo, (string)objImage.Element("Content"));
             Assert.Contains("src=\"cid:" + strContentId + "\"", (string)objMail.Element("HTMLBody"));
             Assert.StartsWith("logo_", strContentId);
+            Assert.Equal("Body of Apollo kick-off", (string)Item(ReadPst(), "Apollo kick-off").Element("Body"));
         }
 
         [Theory]
@@ -97,7 +100,7 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
             objFilter.dt_CalenderFrom = new DateTime(2026, 3, 15);
             objFilter.dt_CalenderTo = new DateTime(2026, 3, 31);
             objFilter.ExcludeSentItems = Filter == "ExcludeSentItems";
-            objFilter.ArrExcludeFolders = Filter == "ArrExcludeFolders" ? new[] { "Apollo" } : null;
+            objFilter.ArrExcludeFolders = Filter == "ArrExcludeFolders" ? new[] { "Apollo", "Mailbox archive" } : null;
             objFilter.ExcludeDeletedItems = Filter == "ExcludeDeletedItems";
             Migrate(WritePostOffice(Mailbox), objFilter);
 

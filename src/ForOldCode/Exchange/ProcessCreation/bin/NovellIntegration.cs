@@ -517,7 +517,6 @@ namespace PrinoVex.NovellToExchangeAPI
                 }
 
                 AssignTotalMigratedItems();
-                ObjExchangeMailbox.ReleaseResources();
 
             }
             catch (Exception ex)
@@ -527,6 +526,8 @@ namespace PrinoVex.NovellToExchangeAPI
             finally
             {
                 //To Close All The Third Party Objects Used
+                if (ObjExchangeMailbox != null)
+                    ObjExchangeMailbox.ReleaseResources();
                 ObjExchangeMailbox = null;
             }
 
@@ -641,7 +642,7 @@ namespace PrinoVex.NovellToExchangeAPI
 
                     foreach (string s in arrFolders)
                     {
-                        if (s.Contains(GWFolder.Name))
+                        if (s == GWFolder.Name)
                         {
                             return;
                         }
@@ -1445,7 +1446,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     ExceptionLogger.LogError("NovellMailbox::", "AccessTrashFolder", Ex);
                                 }
                                 break;
-                            case "GW.MESSAGE.NOTE.ContactNote":
+                            case "GW.MESSAGE.NOTE.CONTACTNOTE":
                                 try
                                 {
                                 }
@@ -1587,7 +1588,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     ExceptionLogger.LogError("NovellMailbox ::", "AccessTrasholder", Ex);
                                 }
                                 break;
-                            case "GW.MESSAGE.NOTE.ContactNote":
+                            case "GW.MESSAGE.NOTE.CONTACTNOTE":
                                 break;
                             default:
                                 try

@@ -230,7 +230,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 {
                     RDOFolder2 ObjRdoSubFolder = null;
                     strSkipFolderName = MessageClass.ExcludeFolderList;
-                    if (strSkipFolderName.IndexOf(NovellSubFolderObj.Name) == -1)
+                    if (strSkipFolderName != NovellSubFolderObj.Name)
                     {
                         ExceptionLogger.LogInformation("---------------------------------------------------------");
                         ExceptionLogger.LogInformation("Folder Type ::" + NovellSubFolderObj.ObjType.ToString());
@@ -245,7 +245,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     ExceptionLogger.LogInformation("GroupWise Folder Name::" + NovellSubFolderObj.Name);
                                     try
                                     {
-                                        ObjRdoSubFolder = (RDOFolder2)ObjRdoFolder.Folders.Add(NovellSubFolderObj.Name, (int)FolderType.Journal);
+                                        ObjRdoSubFolder = (RDOFolder2)ObjRdoFolder.Folders.Add(NovellSubFolderObj.Name, (int)FolderType.Mail);
                                         ExceptionLogger.LogInformation("Folder Name ::" + NovellSubFolderObj.Name + " is added To PST With Corresponding Name::" + ObjRdoSubFolder.Name);
                                     }
                                     catch (Exception ex)
@@ -280,7 +280,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     ExceptionLogger.LogInformation("----------------------------------------------------------------");
                                     ExceptionLogger.LogInformation("GroupWise Folder Type ::" + NovellSubFolderObj.ObjType);
                                     ExceptionLogger.LogInformation("GroupWise Folder Name::" + NovellSubFolderObj.Name);
-                                    ObjRdoSubFolder = (RDOFolder2)ObjRdoFolder.Folders.Add(NovellSubFolderObj.Name, (int)FolderType.Calendar);
+                                    ObjRdoSubFolder = (RDOFolder2)ObjRdoFolder.Folders.Add(NovellSubFolderObj.Name, (int)FolderType.Task);
                                     ExceptionLogger.LogInformation("Folder Name ::" + NovellSubFolderObj.Name + " is added To PST With Corresponding Name::" + ObjRdoSubFolder.Name);
                                 }
                                 catch (Exception ex)
@@ -294,7 +294,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     ExceptionLogger.LogInformation("----------------------------------------------------------------");
                                     ExceptionLogger.LogInformation("GroupWise Folder Type ::" + NovellSubFolderObj.ObjType);
                                     ExceptionLogger.LogInformation("GroupWise Folder Name::" + NovellSubFolderObj.Name);
-                                    ObjRdoSubFolder = (RDOFolder2)ObjRdoFolder.Folders.Add(NovellSubFolderObj.Name, (int)FolderType.Contact);
+                                    ObjRdoSubFolder = (RDOFolder2)ObjRdoFolder.Folders.Add(NovellSubFolderObj.Name, (int)FolderType.Journal);
                                     ExceptionLogger.LogInformation("Folder Name ::" + NovellSubFolderObj.Name + " is added To PST With Corresponding Name::" + ObjRdoSubFolder.Name);
                                 }
                                 catch (Exception ex)
@@ -608,6 +608,10 @@ namespace PrinoVex.NovellToExchangeAPI
                         string HtmlFilePath = CreateHTMLBody(ref HtmFilePath, ObjLstOfInlineImages);
                         ObjMail.DownloadPictures = true;
                         ObjMail.HTMLBody = HtmlFilePath;
+                        if (HtmlFilePath == null)
+                        {
+                            ObjMail.Body = NovellMailObj.BodyText.PlainText;
+                        }
                         for (int i = 0; i < ObjLstOfInlineImages.Count; i++)
                         {
                             try
@@ -727,7 +731,7 @@ namespace PrinoVex.NovellToExchangeAPI
                             {
                                 System.IO.Directory.CreateDirectory(msgFilesPath);
                             }
-                            ObjMail.SaveAs(Path.Combine(msgFilesPath, ObjRdoTargetFolder.Name + "_" + (m_iMailCnt) + ".msg"), rdoSaveAsType.olMSG);
+                            ObjMail.SaveAs(Path.Combine(msgFilesPath, ObjRdoTargetFolder.Name + "_" + (m_iMailCnt + m_iUnMigretedMailCnt) + ".msg"), rdoSaveAsType.olMSG);
                             UpdateMigrationLogFile(ObjRdoTargetFolder.Name, NovellMailObj.Subject.PlainText, NovellMailObj.Sender.DisplayName, NovellMailObj.DeliveredDate.ToString(), ++m_iUnMigretedMailCnt, "CreateMailItem() : " + ex.Message);
                             m_iMigrationFolderItemCnt++;
                             ExceptionLogger.LogInformation("Saved the mail as MSG in the Destination Folder.");
@@ -802,7 +806,7 @@ namespace PrinoVex.NovellToExchangeAPI
                             || Attch.fileName.ToLower().Contains(".jpeg")
                             || Attch.fileName.ToLower().Contains(".gif"))
                         {
-                            string InlineImage = Path.Combine(AttachmentPath, changefilename[0] + "_" + ObjRandom.Next().ToString() + "." + changefilename[1]);
+                            string InlineImage = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
 
                             try
                             {
@@ -826,7 +830,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         }
                         else
                         {
-                            string NOnInlineImage = Path.Combine(AttachmentPath, changefilename[0] + "_" + ObjRandom.Next().ToString() + "." + changefilename[1]);
+                            string NOnInlineImage = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
                             try
                             {
                                 Attch.Save(NOnInlineImage);
@@ -872,7 +876,7 @@ namespace PrinoVex.NovellToExchangeAPI
                     else
                     {
                         string[] changefilename = Path.GetFileName(Attch.fileName).Split('.');
-                        string Normalfile = Path.Combine(AttachmentPath, changefilename[0] + "_" + ObjRandom.Next().ToString() + "." + changefilename[1]);
+                        string Normalfile = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
 
                         Attch.Save(Normalfile);
                         ObjLstOfAttachments.Add(Normalfile);
@@ -901,6 +905,10 @@ namespace PrinoVex.NovellToExchangeAPI
                 {
                     foreach (HtmlAgilityPack.HtmlNode node in htmlNodeCollectionObj)
                     {
+                        if (count >= ObjLstOfInlineImages.Count)
+                        {
+                            break;
+                        }
                         HtmlAgilityPack.HtmlAttribute attribute = node.Attributes["src"];
 
                         string fileName = System.IO.Path.GetFileName(ObjLstOfInlineImages[count].ToString());
@@ -1182,6 +1190,10 @@ namespace PrinoVex.NovellToExchangeAPI
                         string HTML_BODY = CreateHTMLBody(ref HtmFilePath, ObjLstOfInlineImages);
                         ObjRdoAppItem.DownloadPictures = true;
                         ObjRdoAppItem.HTMLBody = HTML_BODY;
+                        if (HTML_BODY == null)
+                        {
+                            ObjRdoAppItem.Body = NovellApptObj.BodyText.PlainText;
+                        }
 
                         for (int i = 0; i < ObjLstOfInlineImages.Count; i++)
                         {
@@ -1458,6 +1470,10 @@ namespace PrinoVex.NovellToExchangeAPI
                         string HTML_BODY = CreateHTMLBody(ref HtmFilePath, ObjLstOfInlineImages);
                         ObjRdoAppItem.DownloadPictures = true;
                         ObjRdoAppItem.HTMLBody = HTML_BODY;
+                        if (HTML_BODY == null)
+                        {
+                            ObjRdoAppItem.Body = NovellNoteObj.BodyText.PlainText;
+                        }
                         for (int i = 0; i < ObjLstOfInlineImages.Count; i++)
                         {
                             string fileName = System.IO.Path.GetFileName(ObjLstOfInlineImages[i].ToString());
@@ -1547,7 +1563,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 }
                 catch (Exception ex)
                 {
-                    UpdateMigrationLogFile(ObjRdoTargetFolder.Name, NovellNoteObj.Subject.PlainText, NovellNoteObj.Sender.DisplayName, NovellNoteObj.StartDate.ToString(), ++m_iUnMigretedMailCnt, "CreateReminderNote() : " + ex.Message);
+                    UpdateMigrationLogFile(ObjRdoTargetFolder.Name, NovellNoteObj.Subject.PlainText, NovellNoteObj.Sender.DisplayName, NovellNoteObj.StartDate.ToString(), ++m_iUnMigretedReminNoteCnt, "CreateReminderNote() : " + ex.Message);
                     ExceptionLogger.LogError("CreateExchangeMaibox::", "CreateReminderNote", ex);
                 }
             }
@@ -2204,6 +2220,10 @@ namespace PrinoVex.NovellToExchangeAPI
                         string HTML_BODY = CreateHTMLBody(ref HtmFilePath, ObjLstOfInlineImages);
                         ObjRdoTaskItem.DownloadPictures = true;
                         ObjRdoTaskItem.HTMLBody = HTML_BODY;
+                        if (HTML_BODY == null)
+                        {
+                            ObjRdoTaskItem.Body = NovellTaskObj.BodyText.PlainText;
+                        }
 
                         for (int i = 0; i < ObjLstOfInlineImages.Count; i++)
                         {
@@ -2422,8 +2442,10 @@ namespace PrinoVex.NovellToExchangeAPI
             }
             finally
             {
-                m_objCsvWriter.Close();
-                m_objCsvReport.Close();
+                if (m_objCsvWriter != null)
+                    m_objCsvWriter.Close();
+                if (m_objCsvReport != null)
+                    m_objCsvReport.Close();
                 ObjRdoSession.Logoff();
                 ExceptionLogger.LogInformation("GC Collect Call........");
                 GC.Collect();
@@ -2454,8 +2476,8 @@ namespace PrinoVex.NovellToExchangeAPI
         {
             try
             {
-                m_objCsvReport.WriteLine(FolderName + "," + P_Subject + "," + P_EmailAddress
-                                         + "," + P_strAttachName + "," + P_strAttachReason);
+                m_objCsvReport.WriteLine(CsvField(FolderName) + "," + CsvField(P_Subject) + "," + CsvField(P_EmailAddress)
+                                         + "," + CsvField(P_strAttachName) + "," + CsvField(P_strAttachReason));
             }
             catch (Exception ex)
             {
@@ -2484,13 +2506,24 @@ namespace PrinoVex.NovellToExchangeAPI
         {
             try
             {
-                m_objCsvWriter.WriteLine(FolderName + "," + Subject + "," + EmailAddress
-                                         + "," + Date + "," + Count + "," + Reason);
+                m_objCsvWriter.WriteLine(CsvField(FolderName) + "," + CsvField(Subject) + "," + CsvField(EmailAddress)
+                                         + "," + CsvField(Date) + "," + Count + "," + CsvField(Reason));
             }
             catch (Exception ex)
             {
                 ExceptionLogger.LogError("CreateExchangeMailbox", "UpdateMigrationLogFile", ex);
             }
+        }
+        /// <summary>
+        /// Quotes a report field that holds a comma, a quote or a line break
+        /// </summary>
+        private static string CsvField(string Value)
+        {
+            if (Value != null && Value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) != -1)
+            {
+                return "\"" + Value.Replace("\"", "\"\"") + "\"";
+            }
+            return Value;
         }
     }
 }
