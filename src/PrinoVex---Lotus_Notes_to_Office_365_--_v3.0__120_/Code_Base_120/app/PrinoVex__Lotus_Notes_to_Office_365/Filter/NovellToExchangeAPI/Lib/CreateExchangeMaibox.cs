@@ -798,7 +798,6 @@ namespace PrinoVex.NovellToExchangeAPI
                     }
                     else
                     {
-                        string[] changefilename = Path.GetFileName(Attch.fileName).Split('.');
 
 
                         if (Attch.fileName.ToLower().Contains(".bmp")
@@ -875,7 +874,6 @@ namespace PrinoVex.NovellToExchangeAPI
                     }
                     else
                     {
-                        string[] changefilename = Path.GetFileName(Attch.fileName).Split('.');
                         string Normalfile = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
 
                         Attch.Save(Normalfile);
