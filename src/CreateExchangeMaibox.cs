@@ -617,7 +617,7 @@ namespace PrinoVex.NovellToExchangeAPI
                             try
                             {
                                 string fileName = System.IO.Path.GetFileName(ObjLstOfInlineImages[i].ToString());
-                                RDOAttachment objAdd = ObjMail.Attachments.Add((string)ObjLstOfInlineImages[i], (object)1, (object)1, "");
+                                RDOAttachment objAdd = ObjMail.Attachments.Add(ObjLstOfInlineImages[i], 1, 1, "");
                                 objAdd.set_Fields(0x3712001F, fileName);
                             }
                             catch (Exception ex)
@@ -1196,7 +1196,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         for (int i = 0; i < ObjLstOfInlineImages.Count; i++)
                         {
                             string fileName = System.IO.Path.GetFileName(ObjLstOfInlineImages[i].ToString());
-                            RDOAttachment objAdd = ObjRdoAppItem.Attachments.Add((string)ObjLstOfInlineImages[i], (object)1, (object)1, "");
+                            RDOAttachment objAdd = ObjRdoAppItem.Attachments.Add(ObjLstOfInlineImages[i], 1, 1, "");
                             objAdd.set_Fields(0x3712001F, fileName);
                         }
 
@@ -1475,7 +1475,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         for (int i = 0; i < ObjLstOfInlineImages.Count; i++)
                         {
                             string fileName = System.IO.Path.GetFileName(ObjLstOfInlineImages[i].ToString());
-                            RDOAttachment objAdd = ObjRdoAppItem.Attachments.Add((string)ObjLstOfInlineImages[i], (object)1, (object)1, "");
+                            RDOAttachment objAdd = ObjRdoAppItem.Attachments.Add(ObjLstOfInlineImages[i], 1, 1, "");
                             objAdd.set_Fields(0x3712001F, fileName);
                         }
                         break;
@@ -1668,252 +1668,252 @@ namespace PrinoVex.NovellToExchangeAPI
                     foreach (Field FieldObj in NovellContactObj.Fields)
                     {
 
-                        contactHastable.Add(FieldObj.Name, ((object)FieldObj.Value).ToString());
+                        contactHastable.Add(FieldObj.Name, FieldObj.Value.ToString());
                         switch (FieldObj.Name)
                         {
                             case "Name":
-                                ObjRdoContactItem.FileAs = ((object)FieldObj.Value).ToString();
-                                DisplayName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.FileAs = FieldObj.Value.ToString();
+                                DisplayName = FieldObj.Value.ToString();
                                 break;
                             case "E-Mail Address":
                                 break;
                             case "Comments":
-                                ObjRdoContactItem.Body = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.Body = FieldObj.Value.ToString();
                                 break;
                             case "Callback Phone Number":
-                                ObjRdoContactItem.CallbackTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.CallbackTelephoneNumber = FieldObj.Value.ToString();
                                 break;
                             case "Generation":
-                                ObjRdoContactItem.Suffix = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.Suffix = FieldObj.Value.ToString();
                                 break;
                             case "First Name":
-                                ObjRdoContactItem.FirstName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.FirstName = FieldObj.Value.ToString();
                                 break;
                             case "Office Phone Number":
-                                ObjRdoContactItem.BusinessTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessTelephoneNumber = FieldObj.Value.ToString();
                                 break;
                             case "Home Phone Number":
-                                ObjRdoContactItem.HomeTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.HomeTelephoneNumber = FieldObj.Value.ToString();
                                 break;
                             case "Last Name":
-                                ObjRdoContactItem.LastName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.LastName = FieldObj.Value.ToString();
                                 break;
                             case "Organization":
-                                ObjRdoContactItem.CompanyName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.CompanyName = FieldObj.Value.ToString();
                                 break;
                             case "Title":
-                                ObjRdoContactItem.JobTitle = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.JobTitle = FieldObj.Value.ToString();
                                 break;
                             case "Department":
-                                ObjRdoContactItem.Department = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.Department = FieldObj.Value.ToString();
                                 break;
                             case "Mailstop":
-                                ObjRdoContactItem.OfficeLocation = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OfficeLocation = FieldObj.Value.ToString();
                                 break;
                             case "Phone Number":
-                                ObjRdoContactItem.OtherTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OtherTelephoneNumber = FieldObj.Value.ToString();
                                 break;
                             case "Mobile Phone":
-                                ObjRdoContactItem.MobileTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MobileTelephoneNumber = FieldObj.Value.ToString();
                                 break;
 
                             case "Radio Phone Number":
-                                ObjRdoContactItem.RadioTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.RadioTelephoneNumber = FieldObj.Value.ToString();
                                 break;
                             case "Car Phone Number":
-                                ObjRdoContactItem.CarTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.CarTelephoneNumber = FieldObj.Value.ToString();
                                 break;
                             case "Pager Number":
-                                ObjRdoContactItem.PagerNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.PagerNumber = FieldObj.Value.ToString();
                                 break;
 
                             case "Fax Number":
-                                ObjRdoContactItem.OtherFaxNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OtherFaxNumber = FieldObj.Value.ToString();
                                 break;
                             case "Office Fax Number":
-                                ObjRdoContactItem.BusinessFaxNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessFaxNumber = FieldObj.Value.ToString();
                                 break;
                             case "Home Fax Number":
-                                ObjRdoContactItem.HomeFaxNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.HomeFaxNumber = FieldObj.Value.ToString();
                                 break;
 
                             case "Country":
-                                ObjRdoContactItem.BusinessAddressCountry = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessAddressCountry = FieldObj.Value.ToString();
                                 break;
                             case "City":
-                                ObjRdoContactItem.BusinessAddressCity = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessAddressCity = FieldObj.Value.ToString();
                                 break;
                             case "State":
-                                ObjRdoContactItem.BusinessAddressState = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessAddressState = FieldObj.Value.ToString();
                                 break;
                             case "Address":
-                                ObjRdoContactItem.BusinessAddress = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessAddress = FieldObj.Value.ToString();
                                 break;
                             case "ZIP Code":
-                                ObjRdoContactItem.BusinessAddressPostalCode = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessAddressPostalCode = FieldObj.Value.ToString();
                                 break;
 
                             case "Telex Number":
-                                ObjRdoContactItem.TelexNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.TelexNumber = FieldObj.Value.ToString();
                                 break;
                             case "ISDN Number":
-                                ObjRdoContactItem.ISDNNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.ISDNNumber = FieldObj.Value.ToString();
                                 break;
 
                             case "Assistant's Phone Number":
-                                ObjRdoContactItem.AssistantTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.AssistantTelephoneNumber = FieldObj.Value.ToString();
                                 break;
                             case "Assistant's Name":
-                                ObjRdoContactItem.AssistantName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.AssistantName = FieldObj.Value.ToString();
                                 break;
 
                             case "Hobbies":
-                                ObjRdoContactItem.Hobby = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.Hobby = FieldObj.Value.ToString();
                                 break;
                             case "Middle Name":
-                                ObjRdoContactItem.MiddleName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MiddleName = FieldObj.Value.ToString();
                                 break;
                             case "Prefix":
-                                ObjRdoContactItem.Initials = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.Initials = FieldObj.Value.ToString();
                                 break;
                             case "Profession":
-                                ObjRdoContactItem.Profession = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.Profession = FieldObj.Value.ToString();
                                 break;
                             case "TTY/TDD Phone Number":
-                                ObjRdoContactItem.TTYTDDTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.TTYTDDTelephoneNumber = FieldObj.Value.ToString();
                                 break;
 
                             case "Manager":
-                                ObjRdoContactItem.ManagerName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.ManagerName = FieldObj.Value.ToString();
                                 break;
                             case "Personal Web Site":
-                                ObjRdoContactItem.PersonalHomePage = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.PersonalHomePage = FieldObj.Value.ToString();
                                 break;
                             case "Office Web Site":
-                                ObjRdoContactItem.BusinessHomePage = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.BusinessHomePage = FieldObj.Value.ToString();
                                 break;
 
                             case "Home City":
-                                ObjRdoContactItem.HomeAddressCity = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.HomeAddressCity = FieldObj.Value.ToString();
                                 break;
 
                             case "Home Country":
-                                ObjRdoContactItem.HomeAddressCountry = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.HomeAddressCountry = FieldObj.Value.ToString();
                                 break;
 
 
 
                             case "Home ZIP":
-                                ObjRdoContactItem.HomeAddressPostalCode = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.HomeAddressPostalCode = FieldObj.Value.ToString();
                                 break;
 
                             case "Home State":
-                                ObjRdoContactItem.HomeAddressState = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.HomeAddressState = FieldObj.Value.ToString();
                                 break;
 
                             case "Home Address":
-                                ObjRdoContactItem.HomeAddress = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.HomeAddress = FieldObj.Value.ToString();
                                 break;
 
                             case "Other City":
-                                ObjRdoContactItem.OtherAddressCity = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OtherAddressCity = FieldObj.Value.ToString();
                                 break;
 
                             case "Other Country":
-                                ObjRdoContactItem.OtherAddressCountry = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OtherAddressCountry = FieldObj.Value.ToString();
                                 break;
 
 
 
                             case "Other ZIP":
-                                ObjRdoContactItem.OtherAddressPostalCode = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OtherAddressPostalCode = FieldObj.Value.ToString();
                                 break;
 
                             case "Other State":
-                                ObjRdoContactItem.OtherAddressState = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OtherAddressState = FieldObj.Value.ToString();
                                 break;
 
                             case "Other Address":
-                                ObjRdoContactItem.OtherAddress = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OtherAddress = FieldObj.Value.ToString();
                                 break;
 
                             case "Internet Free/Busy":
-                                ObjRdoContactItem.InternetFreeBusyAddress = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.InternetFreeBusyAddress = FieldObj.Value.ToString();
                                 break;
 
                             case "Mailing Address":
-                                ObjRdoContactItem.MailingAddress = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MailingAddress = FieldObj.Value.ToString();
                                 break;
 
                             case "Mailing City":
-                                ObjRdoContactItem.MailingAddressCity = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MailingAddressCity = FieldObj.Value.ToString();
                                 break;
 
                             case "Mailing State":
-                                ObjRdoContactItem.MailingAddressState = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MailingAddressState = FieldObj.Value.ToString();
                                 break;
 
                             case "Mailing ZIP":
-                                ObjRdoContactItem.MailingAddressPostalCode = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MailingAddressPostalCode = FieldObj.Value.ToString();
                                 break;
 
                             case "Mailing Country":
-                                ObjRdoContactItem.MailingAddressCountry = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MailingAddressCountry = FieldObj.Value.ToString();
                                 break;
 
                             case "BlackBerry PIN":
-                                ObjRdoContactItem.MailingAddressPostalCode = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.MailingAddressPostalCode = FieldObj.Value.ToString();
                                 break;
 
                             case "Government ID":
-                                ObjRdoContactItem.GovernmentIDNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.GovernmentIDNumber = FieldObj.Value.ToString();
                                 break;
 
                             case "Customer ID":
-                                ObjRdoContactItem.CustomerID = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.CustomerID = FieldObj.Value.ToString();
                                 break;
 
                             case "Nickname":
-                                ObjRdoContactItem.NickName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.NickName = FieldObj.Value.ToString();
                                 break;
 
                             case "AIM/IM Screen Name":
-                                ObjRdoContactItem.IMAddress = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.IMAddress = FieldObj.Value.ToString();
                                 break;
 
                             case "FTP Site":
-                                ObjRdoContactItem.FTPSite = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.FTPSite = FieldObj.Value.ToString();
                                 break;
 
                             case "Computer Network Name":
-                                ObjRdoContactItem.ComputerNetworkName = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.ComputerNetworkName = FieldObj.Value.ToString();
                                 break;
 
                             case "Company Phone Number":
-                                ObjRdoContactItem.CompanyMainTelephoneNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.CompanyMainTelephoneNumber = FieldObj.Value.ToString();
                                 break;
 
 
                             case "User Field 1":
-                                ObjRdoContactItem.User1 = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.User1 = FieldObj.Value.ToString();
                                 break;
 
                             case "User Field 2":
-                                ObjRdoContactItem.User2 = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.User2 = FieldObj.Value.ToString();
                                 break;
 
                             case "User Field 3":
-                                ObjRdoContactItem.User3 = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.User3 = FieldObj.Value.ToString();
                                 break;
 
                             case "User Field 4":
-                                ObjRdoContactItem.User4 = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.User4 = FieldObj.Value.ToString();
                                 break;
                             case "Organizational ID":
-                                ObjRdoContactItem.OrganizationalIDNumber = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.OrganizationalIDNumber = FieldObj.Value.ToString();
                                 break;
                             case "Mileage":
-                                ObjRdoContactItem.Mileage = ((object)FieldObj.Value).ToString();
+                                ObjRdoContactItem.Mileage = FieldObj.Value.ToString();
                                 break;
                         }
                     }
@@ -1961,7 +1961,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         {
                             case "Comments":
                                 {
-                                    ObjRdoDistListItem.Body = ((object)FieldObj.Value).ToString();
+                                    ObjRdoDistListItem.Body = FieldObj.Value.ToString();
                                     check = true;
                                     break;
                                 }
@@ -2226,7 +2226,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         for (int i = 0; i < ObjLstOfInlineImages.Count; i++)
                         {
                             string fileName = System.IO.Path.GetFileName(ObjLstOfInlineImages[i].ToString());
-                            RDOAttachment objAdd = ObjRdoTaskItem.Attachments.Add((string)ObjLstOfInlineImages[i], (object)1, (object)1, "");
+                            RDOAttachment objAdd = ObjRdoTaskItem.Attachments.Add(ObjLstOfInlineImages[i], 1, 1, "");
                             objAdd.set_Fields(0x3712001F, fileName);
                         }
                         break;

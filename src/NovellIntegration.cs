@@ -1022,7 +1022,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                                 {
                                                     if (ObjMailboxFilter.CalenderInterval)
                                                     {
-                                                        if (((GroupwareTypeLibrary.Note2)NoteIndicator).StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && ((GroupwareTypeLibrary.Note2)NoteIndicator).StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
+                                                        if (NoteIndicator.StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && NoteIndicator.StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
                                                         {
                                                             ExceptionLogger.LogInformation("----------------------------------------------------------------------------------------");
                                                             ExceptionLogger.LogInformation("Count :: " + ++i_Case_NoteFolders);
@@ -1045,7 +1045,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                                     {
                                                         if (ObjMailboxFilter.CalenderInterval)
                                                         {
-                                                            if (((GroupwareTypeLibrary.Note2)NoteIndicator).StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && ((GroupwareTypeLibrary.Note2)NoteIndicator).StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
+                                                            if (NoteIndicator.StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && NoteIndicator.StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
                                                             {
                                                                 ExceptionLogger.LogInformation("----------------------------------------------------------------------------------------");
                                                                 ObjExchangeMailbox.CreateReminderNote(NoteIndicator, BodyFormat);
