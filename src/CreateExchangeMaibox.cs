@@ -1083,8 +1083,7 @@ namespace PrinoVex.NovellToExchangeAPI
                     if (NovellApptObj.AllDay)
                     {
                         ObjRdoAppItem.Start = NovellApptObj.StartDate;
-                        DateTime d = NovellApptObj.EndDate;
-                        ObjRdoAppItem.End = d;
+                        ObjRdoAppItem.End = NovellApptObj.EndDate;
                         ObjRdoAppItem.AllDayEvent = true;
                     }
                 }
@@ -1280,8 +1279,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 {
                     if (ObjRdoTargetFolder.Name == "Calendar" && NovellApptObj.BoxType.ToString() == "egwOutgoing")
                     {
-                        string outputmsg = "Appoinment with subject" + NovellApptObj.Subject.PlainText.ToString() + "::has BoxType " + NovellApptObj.BoxType.ToString() + " Thats why it is not saved in Calander Folder";
-                        ExceptionLogger.LogInformation(outputmsg);
+                        ExceptionLogger.LogInformation("Appoinment with subject" + NovellApptObj.Subject.PlainText.ToString() + "::has BoxType " + NovellApptObj.BoxType.ToString() + " Thats why it is not saved in Calander Folder");
                     }
                     else
                     {
@@ -1619,8 +1617,7 @@ namespace PrinoVex.NovellToExchangeAPI
                     {
                         try
                         {
-                            int iSendItemNum = i;
-                            switch (iSendItemNum)
+                            switch (i)
                             {
                                 case 1:
                                     ObjRdoContactItem.Email1Address = NovellContactObj.EMailAddresses.Item(1).MailAddress;
@@ -2071,7 +2068,6 @@ namespace PrinoVex.NovellToExchangeAPI
                 try
                 {
                     ObjRdoTaskItem.Subject = NovellTaskObj.Subject.PlainText;
-                    RDOFolder rdotask = (RDOFolder)ObjRdoTaskItem.Parent;
                 }
                 catch (Exception ex)
                 {

@@ -415,9 +415,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                     GroupwareTypeLibrary.Fields Objfields = objGWAddressEntry.Fields;
                                     try
                                     {
-                                        string strIDField = null;
-                                        strIDField = P_strIDField;
-                                        EntUserDt.Rows.Add(++counter, false, Objfields.Item(strIDField, GroupwareTypeLibrary.FieldTypeConstants.egwString).Value, objGWAddressEntry.EMailAddress, objGWAddressEntry.DisplayName);
+                                        EntUserDt.Rows.Add(++counter, false, Objfields.Item(P_strIDField, GroupwareTypeLibrary.FieldTypeConstants.egwString).Value, objGWAddressEntry.EMailAddress, objGWAddressEntry.DisplayName);
                                     }
                                     catch (Exception ex)
                                     {
@@ -638,9 +636,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 }
                 if (ObjMailboxFilter.ArrExcludeFolders != null)
                 {
-                    string[] arrFolders = ObjMailboxFilter.ArrExcludeFolders;
-
-                    foreach (string s in arrFolders)
+                    foreach (string s in ObjMailboxFilter.ArrExcludeFolders)
                     {
                         if (s == GWFolder.Name)
                         {
