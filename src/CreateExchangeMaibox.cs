@@ -469,7 +469,7 @@ namespace PrinoVex.NovellToExchangeAPI
                 {
                     ObjRdoItems = ObjRdoTargetFolder.Items;
 
-                    ObjMail = ObjRdoItems.Add(0);
+                    ObjMail = ObjRdoItems.Add((int)DefaultItemType.Mail);
                 }
                 catch (Exception ex)
                 {
