@@ -137,14 +137,14 @@ namespace PrinoVex.NovellToExchangeAPI
         }
         private string GetNewPstName(string PstLocation, string PstName)
         {
-            string acutal = null;
+            string actual = null;
             string newfilename;
             try
             {
                 for (int i = 1; i < 100; i++)
                 {
                     newfilename = PstName + "(" + i + ")";
-                    acutal = newfilename;
+                    actual = newfilename;
                     // Check for the file existance
                     if (File.Exists(System.IO.Path.Combine(PstLocation, newfilename + ".pst")) == false)
                     {
@@ -157,7 +157,7 @@ namespace PrinoVex.NovellToExchangeAPI
             {
                 ExceptionLogger.LogError("CreateExchangeMailbox", "GetNewPstName", ex);
             }
-            return acutal;
+            return actual;
         }
         public void CreateCSVReport()
         {
@@ -605,10 +605,10 @@ namespace PrinoVex.NovellToExchangeAPI
                         ObjMail.RTFBody = NovellMailObj.BodyText.RTF;
                         break;
                     case "HTML":
-                        string HtmlFilePath = CreateHTMLBody(ref HtmFilePath, ObjLstOfInlineImages);
+                        string HTML_BODY = CreateHTMLBody(ref HtmFilePath, ObjLstOfInlineImages);
                         ObjMail.DownloadPictures = true;
-                        ObjMail.HTMLBody = HtmlFilePath;
-                        if (HtmlFilePath == null)
+                        ObjMail.HTMLBody = HTML_BODY;
+                        if (HTML_BODY == null)
                         {
                             ObjMail.Body = NovellMailObj.BodyText.PlainText;
                         }
@@ -829,11 +829,11 @@ namespace PrinoVex.NovellToExchangeAPI
                         }
                         else
                         {
-                            string NOnInlineImage = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
+                            string NonInlineImage = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
                             try
                             {
-                                Attch.Save(NOnInlineImage);
-                                ObjLstOfAttachments.Add(NOnInlineImage);
+                                Attch.Save(NonInlineImage);
+                                ObjLstOfAttachments.Add(NonInlineImage);
                             }
                             catch (Exception ex)
                             {
@@ -1146,25 +1146,25 @@ namespace PrinoVex.NovellToExchangeAPI
                 {
                     if (NovellApptObj.AlarmSet)
                     {
-                        int ObjTimeTag;
-                        int ObjReminderMinutes;
+                        int iAlarmReminderMinutes;
+                        int iReminderMinutes;
 
-                        ObjTimeTag = 0;
-                        ObjReminderMinutes = 0;
+                        iAlarmReminderMinutes = 0;
+                        iReminderMinutes = 0;
                         ObjRdoAppItem.ReminderSet = true;
                         ObjRdoAppItem.ReminderTime = NovellApptObj.AlarmTime;
 
-                        ObjTimeTag = NovellApptObj.AlarmReminderMinutes;
+                        iAlarmReminderMinutes = NovellApptObj.AlarmReminderMinutes;
 
-                        if (ObjTimeTag < 0)
+                        if (iAlarmReminderMinutes < 0)
                         {
-                            ObjReminderMinutes = System.Math.Abs(ObjTimeTag);
-                            ObjRdoAppItem.ReminderMinutesBeforeStart = ObjReminderMinutes;
+                            iReminderMinutes = System.Math.Abs(iAlarmReminderMinutes);
+                            ObjRdoAppItem.ReminderMinutesBeforeStart = iReminderMinutes;
                         }
                         else
                         {
-                            ObjReminderMinutes = System.Math.Abs(ObjTimeTag);
-                            ObjRdoAppItem.ReminderMinutesBeforeStart = ObjReminderMinutes;
+                            iReminderMinutes = System.Math.Abs(iAlarmReminderMinutes);
+                            ObjRdoAppItem.ReminderMinutesBeforeStart = iReminderMinutes;
                         }
                     }
                     else
@@ -1659,13 +1659,13 @@ namespace PrinoVex.NovellToExchangeAPI
                     ExceptionLogger.LogError("CreateExchangeMaibox::", "CreateContactItem", ex);
                 }
 
-                Hashtable contactHastable = new Hashtable();
+                Hashtable contactHashtable = new Hashtable();
                 try
                 {
                     foreach (Field FieldObj in NovellContactObj.Fields)
                     {
 
-                        contactHastable.Add(FieldObj.Name, FieldObj.Value.ToString());
+                        contactHashtable.Add(FieldObj.Name, FieldObj.Value.ToString());
                         switch (FieldObj.Name)
                         {
                             case "Name":

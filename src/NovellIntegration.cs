@@ -1009,7 +1009,7 @@ namespace PrinoVex.NovellToExchangeAPI
                                 case "GW.MESSAGE.NOTE.CONTACTNOTE":
                                     try
                                     {
-                                        GroupwareTypeLibrary.Note2 NoteIndicator = (GroupwareTypeLibrary.Note2)Message;
+                                        GroupwareTypeLibrary.Note2 Note = (GroupwareTypeLibrary.Note2)Message;
                                         if (ObjMailboxFilter.CalenderCategory)
                                         {
                                             try
@@ -1018,20 +1018,20 @@ namespace PrinoVex.NovellToExchangeAPI
                                                 {
                                                     if (ObjMailboxFilter.CalenderInterval)
                                                     {
-                                                        if (NoteIndicator.StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && NoteIndicator.StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
+                                                        if (Note.StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && Note.StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
                                                         {
                                                             ExceptionLogger.LogInformation("----------------------------------------------------------------------------------------");
                                                             ExceptionLogger.LogInformation("Count :: " + ++i_Case_NoteFolders);
-                                                            ObjExchangeMailbox.CreateReminderNote(NoteIndicator, BodyFormat);
+                                                            ObjExchangeMailbox.CreateReminderNote(Note, BodyFormat);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (NoteIndicator != null)
+                                                        if (Note != null)
                                                         {
                                                             ExceptionLogger.LogInformation("----------------------------------------------------------------------------------------");
                                                             ExceptionLogger.LogInformation("Count :: " + ++i_Case_NoteFolders);
-                                                            ObjExchangeMailbox.CreateReminderNote(NoteIndicator, BodyFormat);
+                                                            ObjExchangeMailbox.CreateReminderNote(Note, BodyFormat);
                                                         }
                                                     }
                                                 }
@@ -1041,12 +1041,12 @@ namespace PrinoVex.NovellToExchangeAPI
                                                     {
                                                         if (ObjMailboxFilter.CalenderInterval)
                                                         {
-                                                            if (NoteIndicator.StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && NoteIndicator.StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
+                                                            if (Note.StartDate.Date >= ObjMailboxFilter.dt_CalenderFrom.Date && Note.StartDate.Date <= ObjMailboxFilter.dt_CalenderTo.Date)
                                                             {
                                                                 ExceptionLogger.LogInformation("----------------------------------------------------------------------------------------");
-                                                                ObjExchangeMailbox.CreateReminderNote(NoteIndicator, BodyFormat);
+                                                                ObjExchangeMailbox.CreateReminderNote(Note, BodyFormat);
                                                             }
-                                                            if (GWFolder.Name == "Calendar" && NoteIndicator.BoxType.ToString() == "egwOutgoing")
+                                                            if (GWFolder.Name == "Calendar" && Note.BoxType.ToString() == "egwOutgoing")
                                                             {
 
                                                             }
@@ -1057,12 +1057,12 @@ namespace PrinoVex.NovellToExchangeAPI
                                                         }
                                                         else
                                                         {
-                                                            if (NoteIndicator != null)
+                                                            if (Note != null)
                                                             {
                                                                 ExceptionLogger.LogInformation("----------------------------------------------------------------------------------------");
-                                                                ObjExchangeMailbox.CreateReminderNote(NoteIndicator, BodyFormat);
+                                                                ObjExchangeMailbox.CreateReminderNote(Note, BodyFormat);
                                                             }
-                                                            if (GWFolder.Name == "Calendar" && NoteIndicator.BoxType.ToString() == "egwOutgoing")
+                                                            if (GWFolder.Name == "Calendar" && Note.BoxType.ToString() == "egwOutgoing")
                                                             {
 
                                                             }
@@ -1076,14 +1076,14 @@ namespace PrinoVex.NovellToExchangeAPI
                                             }
                                             catch (Exception Ex)
                                             {
-                                                ExceptionLogger.LogInformation("Exception occours in Appoinment with Subject:: " + NoteIndicator.Subject.PlainText.ToString());
+                                                ExceptionLogger.LogInformation("Exception occours in Appoinment with Subject:: " + Note.Subject.PlainText.ToString());
                                                 ExceptionLogger.LogError("NovellMailbox", "IterateFolderItem \n under the NOTE type cast ", Ex);
                                             }
                                         }
-                                        if (NoteIndicator != null)
+                                        if (Note != null)
                                         {
-                                            if (System.Runtime.InteropServices.Marshal.IsComObject(NoteIndicator)) System.Runtime.InteropServices.Marshal.ReleaseComObject(NoteIndicator);
-                                            NoteIndicator = null;
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(Note)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Note);
+                                            Note = null;
                                         }
                                     }
                                     catch (Exception Ex)
