@@ -805,7 +805,7 @@ namespace PrinoVex.NovellToExchangeAPI
                             || Attch.fileName.ToLower().Contains(".jpeg")
                             || Attch.fileName.ToLower().Contains(".gif"))
                         {
-                            string InlineImage = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
+                            string InlineImage = GetAttachmentCopyPath(Attch.fileName);
 
                             try
                             {
@@ -829,7 +829,7 @@ namespace PrinoVex.NovellToExchangeAPI
                         }
                         else
                         {
-                            string NonInlineImage = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
+                            string NonInlineImage = GetAttachmentCopyPath(Attch.fileName);
                             try
                             {
                                 Attch.Save(NonInlineImage);
@@ -874,7 +874,7 @@ namespace PrinoVex.NovellToExchangeAPI
                     }
                     else
                     {
-                        string Normalfile = Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(Attch.fileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(Attch.fileName));
+                        string Normalfile = GetAttachmentCopyPath(Attch.fileName);
 
                         Attch.Save(Normalfile);
                         ObjLstOfAttachments.Add(Normalfile);
@@ -885,6 +885,13 @@ namespace PrinoVex.NovellToExchangeAPI
             {
                 ExceptionLogger.LogError("CreateExchangeMailbox", "GetAttachments", ex);
             }
+        }
+        /// <summary>
+        /// Path of an attachment's copy in the temporary folder: its name with a random number before the extension
+        /// </summary>
+        private string GetAttachmentCopyPath(string FileName)
+        {
+            return Path.Combine(AttachmentPath, Path.GetFileNameWithoutExtension(FileName) + "_" + ObjRandom.Next().ToString() + Path.GetExtension(FileName));
         }
         private string CreateHTMLBody(ref string htmFilePath, ArrayList ObjLstOfInlineImages)
         {
