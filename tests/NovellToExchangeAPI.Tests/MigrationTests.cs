@@ -74,14 +74,15 @@ namespace PrinoVex.NovellToExchangeAPI.Tests
             objFilter.EnableHTMLFormatting = true;
             Migrate(WritePostOffice(Mailbox), objFilter);
 
-            XElement objMail = Item(ReadPst(), "Quarterly figures");
+            XElement objPst = ReadPst();
+            XElement objMail = Item(objPst, "Quarterly figures");
             XElement objImage = objMail.Elements("Attachment").Single(a => a.Element("Field") != null);
             string strContentId = (string)objImage.Element("Field");
             Assert.Equal("0x3712001F", (string)objImage.Element("Field").Attribute("Tag"));
             Assert.Equal(Logo, (string)objImage.Element("Content"));
             Assert.Contains("src=\"cid:" + strContentId + "\"", (string)objMail.Element("HTMLBody"));
             Assert.StartsWith("logo_", strContentId);
-            Assert.Equal("Body of Apollo kick-off", (string)Item(ReadPst(), "Apollo kick-off").Element("Body"));
+            Assert.Equal("Body of Apollo kick-off", (string)Item(objPst, "Apollo kick-off").Element("Body"));
         }
 
         [Theory]
